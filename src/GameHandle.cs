@@ -45,16 +45,19 @@ public class GameHandle : MonoBehaviour
 		check=true;
 		CurrentLevel=PlayerPrefs.GetInt("Level");
 		
-		// This else-if chain hides at most one object: the first active one in this order.
 		if(Terrorist.activeSelf){
 			Terrorist.SetActive(false);
-		}else if(Bomb.activeSelf){
+		}
+		if(Bomb.activeSelf){
 			Bomb.SetActive(false);
-		}else if(Key.activeSelf){
+		}
+		if(Key.activeSelf){
 			Key.SetActive(false);
-		}else if(Thug.activeSelf){
+		}
+		if(Thug.activeSelf){
 			Thug.SetActive(false);
-		}else if(LevelContainer.activeSelf){
+		}
+		if(LevelContainer.activeSelf){
 			LevelContainer.SetActive(false);
 		}
 

@@ -45,20 +45,17 @@ public class HorseCollider : MonoBehaviour {
 	}
 	public void ScoreIncrease(int score)
 	{
-		// Score is the running total for this session, and the whole total is added to the saved
-		// value on every call. Example: saved 0, hits worth 10 then 20 give Score 10 then 30 and a
-		// saved value of 10 then 40.
+		// Score is the running total for this session; the saved value grows by this hit's score.
 		Score=Score+score;
- 		PlayerPrefs.SetInt("Score",(PlayerPrefs.GetInt("Score")+Score));
+ 		PlayerPrefs.SetInt("Score",(PlayerPrefs.GetInt("Score")+score));
 		// The label shows the saved total, not this session's Score.
 		FinalScoreText.text=""+PlayerPrefs.GetInt("Score");
 	}
 	public void CoinIncrease(int coin)
 	{
 		Coin=Coin+coin;
- 		// Same running-total pattern as Score: saved 0, coins 5 then 5 give Coin 5 then 10 and a
- 		// saved value of 5 then 15.
- 		PlayerPrefs.SetInt("Coin",(PlayerPrefs.GetInt("Coin")+Coin));
+ 		// Same as Score: the saved value grows by this hit's coins.
+ 		PlayerPrefs.SetInt("Coin",(PlayerPrefs.GetInt("Coin")+coin));
 		FinalCoinText.text=""+PlayerPrefs.GetInt("Coin");
 	}
 

@@ -4,13 +4,12 @@ using UnityEngine.SceneManagement;
 
 public class PlayArea : MonoBehaviour {
 /// <summary>
-/// Static, so it must be assigned from elsewhere before decreseHelth is called, or that call
-/// throws.
+/// The level's health bar, the horse's HorseCollider.helthscroll; set in Start.
 /// </summary>
 public static Scrollbar heathScroll;
 	// Use this for initialization
 	void Start () {
-		
+		heathScroll = GameObject.FindGameObjectWithTag("Horse").GetComponent<HorseCollider>().helthscroll;
 	}
 
 	public static void decreseHelth()

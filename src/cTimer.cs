@@ -53,7 +53,7 @@ public class cTimer : MonoBehaviour {
 			minsDisplay = "" + (int)(timer / 60);
 			secsDisplay = "" + (int)timer;
 
-			if(timer-( int.Parse(minsDisplay)*60) > 10){
+			if(timer-( int.Parse(minsDisplay)*60) >= 10){
 				secsDisplay = ""+((int)timer - (int.Parse (minsDisplay) * 60));
 			}
 			else{
