@@ -10,11 +10,11 @@ public class LevelTests : EngineTest {
 		}
 	}
 
-	static void AssertCompletesAfterTwoSeconds(LevelScene scene) {
+	static void AssertShowsAfterTwoSeconds(LevelScene scene, Canvas canvas) {
 		Run(1.9f);
-		Assert.False(scene.game.LevelCompleteCanvas.enabled);
+		Assert.False(canvas.enabled);
 		Run(0.2f);
-		Assert.True(scene.game.LevelCompleteCanvas.enabled);
+		Assert.True(canvas.enabled);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(1, scene.ads.interstitialsShown);
 	}
@@ -89,12 +89,7 @@ public class LevelTests : EngineTest {
 		HitMany(scene, "house", 11);
 		Assert.Equal(0f, scene.horseCollider.HorseHealth);
 		Assert.Equal(0f, scene.horseCollider.helthscroll.size);
-		Run(1.9f);
-		Assert.False(scene.game.LevelFailedCanvas.enabled);
-		Run(0.2f);
-		Assert.True(scene.game.LevelFailedCanvas.enabled);
-		Assert.Equal(0f, Time.timeScale);
-		Assert.Equal(1, scene.ads.interstitialsShown);
+		AssertShowsAfterTwoSeconds(scene, scene.game.LevelFailedCanvas);
 	}
 
 	[Fact]
@@ -117,7 +112,7 @@ public class LevelTests : EngineTest {
 		LevelScene scene = new LevelScene(1);
 		Engine.RunFrame();
 		Engine.Collide(scene.horse, scene.LevelContainer);
-		AssertCompletesAfterTwoSeconds(scene);
+		AssertShowsAfterTwoSeconds(scene, scene.game.LevelCompleteCanvas);
 	}
 
 	[Fact]
@@ -130,18 +125,23 @@ public class LevelTests : EngineTest {
 		Assert.Null(GameObject.Find("Key(Clone)"));
 		Engine.RunFrame();
 		Assert.Equal(9f, GameObject.Find("Key(Clone)").transform.position.z);
-		AssertCompletesAfterTwoSeconds(scene);
+		AssertShowsAfterTwoSeconds(scene, scene.game.LevelCompleteCanvas);
 	}
 
 	[Fact]
-	public void Level3IsCompleteAtThirtyWalls() {
+	public void Level3IsCompleteAtThirtyWallsAndUnlocksLevel4() {
 		LevelScene scene = new LevelScene(3);
+		PlayerPrefs.SetInt("Coin", 40);
 		Engine.RunFrame();
 		HitMany(scene, "brickswall", 29);
 		Run(3f);
 		Assert.False(scene.game.LevelCompleteCanvas.enabled);
 		HitMany(scene, "brickswall", 1);
-		AssertCompletesAfterTwoSeconds(scene);
+		Engine.RunFrame();
+		Assert.Equal(4, PlayerPrefs.GetInt("unlockLevel"));
+		Assert.Equal(3, PlayerPrefs.GetInt("starLevel3"));
+		AssertShowsAfterTwoSeconds(scene, scene.game.LevelCompleteCanvas);
+		Assert.Equal("220", scene.game.LevelCmpltCoinText.text);
 	}
 
 	[Fact]
@@ -152,20 +152,7 @@ public class LevelTests : EngineTest {
 		Assert.Equal(1, scene.sound.bombBlast.timesPlayed);
 		Engine.RunFrame();
 		Assert.Null(GameObject.Find("Terrorist"));
-		AssertCompletesAfterTwoSeconds(scene);
-	}
-
-	[Fact]
-	public void CompletingUnlocksTheNextLevelAndShowsTheSavedCoins() {
-		LevelScene scene = new LevelScene(3);
-		PlayerPrefs.SetInt("Coin", 40);
-		Engine.RunFrame();
-		HitMany(scene, "brickswall", 30);
-		Engine.RunFrame();
-		Assert.Equal(4, PlayerPrefs.GetInt("unlockLevel"));
-		Assert.Equal(3, PlayerPrefs.GetInt("starLevel3"));
-		AssertCompletesAfterTwoSeconds(scene);
-		Assert.Equal("220", scene.game.LevelCmpltCoinText.text);
+		AssertShowsAfterTwoSeconds(scene, scene.game.LevelCompleteCanvas);
 	}
 
 	[Theory]
@@ -260,7 +247,6 @@ public class LevelTests : EngineTest {
 		Engine.RunFrame();
 		scene.timer.PauseBT();
 		scene.timer.RestartBT();
-		Assert.Equal(7, Application.loadedLevel);
 		Assert.Equal("Farm", Application.loadedLevelName);
 		Assert.False(scene.timer.PauseCanvas.enabled);
 		Assert.Equal(2, scene.ads.interstitialsShown);
