@@ -398,19 +398,17 @@ namespace UnityEngine
 			return behaviour.enabled && behaviour.gameObject && behaviour.gameObject.activeInHierarchy;
 		}
 
-		static void Call(MonoBehaviour behaviour, string method) {
-			MethodInfo info = behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+		// Calls the script's message method, private ones included, when it has one.
+		static void Call(MonoBehaviour behaviour, string method, params object[] arguments) {
+			MethodInfo info = behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.GetTypeArray(arguments), null);
 			if (info != null) {
-				info.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, null, null);
+				info.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, arguments, null);
 			}
 		}
 
 		static void Send(GameObject target, string method, object argument) {
 			foreach (MonoBehaviour behaviour in target.components.OfType<MonoBehaviour>().ToList()) {
-				MethodInfo info = behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { argument.GetType() }, null);
-				if (info != null) {
-					info.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, new[] { argument }, null);
-				}
+				Call(behaviour, method, argument);
 			}
 		}
 
