@@ -350,9 +350,7 @@ public class GameHandle : MonoBehaviour
 			GameOverCoinText.text=""+PlayerPrefs.GetInt("Coin");
 			
 		}
-		// This is an assignment, not a comparison, so the level-complete coin text is enabled and
-		// refreshed every frame whatever its prior state.
-		if(LevelCmpltCoinText.enabled=true){
+		if(LevelCmpltCoinText.enabled){
 			LevelCmpltCoinText.text=""+PlayerPrefs.GetInt("Coin");
 			
 		}
@@ -376,10 +374,10 @@ public class GameHandle : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Nothing here clears check or the timer flag, so while IsLevelFailed stays true Update starts
-	/// another copy of this coroutine each frame.
+	/// Clears check at once, as LevelUp does, so Update starts this coroutine only once.
 	/// </summary>
 	public IEnumerator Level_Failed_Canvas() {
+		check=false;
 		yield return new  WaitForSeconds(2f);
 		Time.timeScale=0f;
 		LevelFailedCanvas.enabled   = true;
@@ -394,8 +392,8 @@ public class GameHandle : MonoBehaviour
 		check=false;
 		int temp = PlayerPrefs.GetInt("Level");
 		// Level 20 is the last level, so no further level is unlocked from it; for example
-		// finishing level 7 stores 8 in unlockLevel.
-		if (temp < 20) {
+		// finishing level 7 stores 8 in unlockLevel, unless a higher level is unlocked already.
+		if (temp < 20 && temp + 1 > PlayerPrefs.GetInt("unlockLevel")) {
 			PlayerPrefs.SetInt("unlockLevel", PlayerPrefs.GetInt("Level") + 1);
 		}
 	}
@@ -416,9 +414,9 @@ public class GameHandle : MonoBehaviour
 			starI[2].texture = threeStar;
 		}
 		else if(timerScript.timer >= 20.0f && timerScript.timer < 30.0f){
-			// The stored star count only drops one step from its current value, 3 to 2 or 2 to 1;
-			// a stored value that doesn't match is left as it is.
-			if (PlayerPrefs.GetInt("starLevel" + CurrentLevel) == 3) {
+			// The stored star count drops one step from its current value, 3 to 2 or 2 to 1, or is
+			// set on a first finish; another stored value is left as it is.
+			if (PlayerPrefs.GetInt("starLevel" + CurrentLevel) == 3 || PlayerPrefs.GetInt("starLevel" + CurrentLevel) == 0) {
 				PlayerPrefs.SetInt("starLevel" + CurrentLevel, 2);
 				
 				
@@ -427,7 +425,7 @@ public class GameHandle : MonoBehaviour
 			starI[1].texture = twoStar;
 			
 		}else{
-			if (PlayerPrefs.GetInt("starLevel" + CurrentLevel) == 2) {
+			if (PlayerPrefs.GetInt("starLevel" + CurrentLevel) == 2 || PlayerPrefs.GetInt("starLevel" + CurrentLevel) == 0) {
 				PlayerPrefs.SetInt("starLevel" + CurrentLevel, 1);
 				
 				
@@ -463,8 +461,10 @@ public class GameHandle : MonoBehaviour
 	}
 	public void ButtonClickSound() {
 		GameObject Ads = GameObject.Find("Ads");
-		BGSound playSoundMusic = Ads.GetComponent<BGSound>();
-		playSoundMusic.BTEffect();
+		if(Ads){
+			BGSound playSoundMusic = Ads.GetComponent<BGSound>();
+			playSoundMusic.BTEffect();
+		}
 	}
 	public void JumpBT(){
 		GameObject Horse=GameObject.FindGameObjectWithTag("Horse");

@@ -32,15 +32,15 @@ public class HorseCollider : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		// While health stays at zero this runs every frame, so a new Level_Failed_Canvas coroutine
-		// is started on each frame, not just once.
+		// At zero health the failed canvas is started once; if no object named "_Main Camera2"
+		// exists, gm is null and GetComponent throws.
 		if(HorseHealth<=0f)
 		{
-			// Find runs every frame here; if no object named "_Main Camera2" exists, gm is null
-			// and GetComponent throws.
 			GameObject gm=GameObject.Find("_Main Camera2");
 			GameHandle gh=gm.GetComponent<GameHandle>();
 			StartCoroutine(gh.Level_Failed_Canvas());
+			// Update stops here; the coroutine and the hits go on.
+			enabled=false;
 		}
 	}
 	public void ScoreIncrease(int score)
@@ -259,7 +259,7 @@ public class HorseCollider : MonoBehaviour {
 			}
 			ContactPoint con = col.contacts[0];
 			Instantiate(electricShock,con.point,Quaternion.identity);
-			helthscroll.size-=0.001f;
+			HorseTakeDamage(0.1f);
 
 		}
 		else if(col.gameObject.tag=="Hydrant")

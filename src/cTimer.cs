@@ -66,7 +66,7 @@ public class cTimer : MonoBehaviour {
 		if (GameOverTimeText.enabled) {
 			GameOverTimeText.text = minsDisplay+":"+secsDisplay;
 		}
-		if (LevelCmpltTimeText.enabled = true) {
+		if (LevelCmpltTimeText.enabled) {
 			LevelCmpltTimeText.text = minsDisplay+":"+secsDisplay;
 		}
 		if (timer <= 0) {
@@ -79,8 +79,10 @@ public class cTimer : MonoBehaviour {
 
 		PauseCanvas.enabled = true;
 		GameObject go = GameObject.Find ("Ads");
-		GoogleMobileAdsDemoScript script = go.GetComponent<GoogleMobileAdsDemoScript>();
-		script.showIV ();
+		if(go){
+			GoogleMobileAdsDemoScript script = go.GetComponent<GoogleMobileAdsDemoScript>();
+			script.showIV ();
+		}
 		Time.timeScale = 0f;
 
 	}
@@ -187,8 +189,10 @@ public class cTimer : MonoBehaviour {
 		// next scene.
 		Time.timeScale = 1f;
 		GameObject go = GameObject.Find ("Ads");
-		GoogleMobileAdsDemoScript script = go.GetComponent<GoogleMobileAdsDemoScript>();
-		script.showIV ();
+		if(go){
+			GoogleMobileAdsDemoScript script = go.GetComponent<GoogleMobileAdsDemoScript>();
+			script.showIV ();
+		}
 		Application.LoadLevel ("Splash");
 	}
 }

@@ -19,6 +19,14 @@ public class LevelTests : EngineTest {
 		Assert.Equal(1, scene.ads.interstitialsShown);
 	}
 
+	// Time let run again from the pause menu starts no second failure.
+	static void AssertFailsOnce(LevelScene scene) {
+		scene.timer.PauseBT();
+		scene.timer.ResumeBT();
+		Run(3f);
+		Assert.Equal(2, scene.ads.interstitialsShown);
+	}
+
 	[Fact]
 	public void SetUpPlaysLevelMusicAndShowsOnlyTheLevelsOwnObject() {
 		LevelScene scene = new LevelScene(3);
@@ -46,6 +54,10 @@ public class LevelTests : EngineTest {
 			Engine.RunFrame(0.5f);
 		}
 		Assert.True(scene.timer.IsLevelFailed);
+		scene.timer.LevelCmpltTimeText.enabled = false;
+		scene.game.LevelCmpltCoinText.enabled = false;
+		Engine.RunFrame(0.5f);
+		Assert.False(scene.timer.LevelCmpltTimeText.enabled || scene.game.LevelCmpltCoinText.enabled);
 	}
 
 	[Fact]
@@ -90,6 +102,7 @@ public class LevelTests : EngineTest {
 		Assert.Equal(0f, scene.horseCollider.HorseHealth);
 		Assert.Equal(0f, scene.horseCollider.helthscroll.size);
 		AssertShowsAfterTwoSeconds(scene, scene.game.LevelFailedCanvas);
+		AssertFailsOnce(scene);
 	}
 
 	[Fact]
@@ -105,14 +118,17 @@ public class LevelTests : EngineTest {
 		Assert.False(scene.game.LevelCompleteCanvas.enabled);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(1, scene.ads.interstitialsShown);
+		AssertFailsOnce(scene);
 	}
 
 	[Fact]
 	public void Level1IsCompleteWhenTheHorseReachesTheContainer() {
 		LevelScene scene = new LevelScene(1);
+		PlayerPrefs.SetInt("unlockLevel", 10);
 		Engine.RunFrame();
 		Engine.Collide(scene.horse, scene.LevelContainer);
 		AssertShowsAfterTwoSeconds(scene, scene.game.LevelCompleteCanvas);
+		Assert.Equal(10, PlayerPrefs.GetInt("unlockLevel"));
 	}
 
 	[Fact]
@@ -166,6 +182,7 @@ public class LevelTests : EngineTest {
 		HitMany(scene, "brickswall", 50);
 		Engine.RunFrame(0f);
 		Assert.Equal(stars, scene.game.starI.Count(star => star.texture != null));
+		Assert.Equal(stars, PlayerPrefs.GetInt("starLevel20"));
 		Assert.Same(scene.game.oneStar, scene.game.starI[0].texture);
 		Assert.Equal(0, PlayerPrefs.GetInt("unlockLevel"));
 	}
@@ -195,6 +212,14 @@ public class LevelTests : EngineTest {
 		Assert.Equal("Splash", Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(1, scene.ads.interstitialsShown);
+		GameObject.Destroy(GameObject.Find("Ads"));
+		Engine.RunFrame();
+		Application.LoadLevel("BigCity");
+		scene.game.HomeBT();
+		Assert.Equal("Splash", Application.loadedLevelName);
+		Application.LoadLevel("BigCity");
+		scene.timer.HomeBT();
+		Assert.Equal("Splash", Application.loadedLevelName);
 	}
 
 	[Fact]
@@ -238,6 +263,11 @@ public class LevelTests : EngineTest {
 		Assert.False(scene.timer.PauseCanvas.enabled);
 		Run(1f);
 		Assert.True(scene.timer.timer < left);
+		GameObject.Destroy(GameObject.Find("Ads"));
+		Engine.RunFrame();
+		scene.timer.PauseBT();
+		Assert.True(scene.timer.PauseCanvas.enabled);
+		Assert.Equal(0f, Time.timeScale);
 	}
 
 	[Fact]
