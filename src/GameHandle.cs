@@ -124,9 +124,9 @@ public class GameHandle : MonoBehaviour
 				 
 			 } else if(CurrentLevel==3){
 				 GameObject h1=GameObject.FindGameObjectWithTag("Horse");
-				 // Each level compares one HorseCollider counter to an exact target; the counter
-				 // is reset to 0 so a later check cannot match the same total twice.
-				 if(h1.GetComponent<HorseCollider>().Wall==30){
+				 // Each level compares one HorseCollider counter to its target, which several hits
+				 // in one frame may pass; the counter is reset to 0 so it cannot match twice.
+				 if(h1.GetComponent<HorseCollider>().Wall>=30){
 					 h1.GetComponent<HorseCollider>().Wall=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
@@ -138,7 +138,7 @@ public class GameHandle : MonoBehaviour
 				 
 			 } else if(CurrentLevel==4){
 				 GameObject h2=GameObject.FindGameObjectWithTag("Horse");
-				 if(h2.GetComponent<HorseCollider>().Wall==50){
+				 if(h2.GetComponent<HorseCollider>().Wall>=50){
 					 h2.GetComponent<HorseCollider>().Wall=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
@@ -164,7 +164,7 @@ public class GameHandle : MonoBehaviour
 				  
 			 } else if(CurrentLevel==6){
 				 GameObject h5=GameObject.FindGameObjectWithTag("Horse");
-				 if(h5.GetComponent<HorseCollider>().Patra==30){
+				 if(h5.GetComponent<HorseCollider>().Patra>=30){
 					 h5.GetComponent<HorseCollider>().Patra=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
@@ -176,7 +176,7 @@ public class GameHandle : MonoBehaviour
 				 
 			 }else if(CurrentLevel==7){
 				 GameObject h6=GameObject.FindGameObjectWithTag("Horse");
-				 if(h6.GetComponent<HorseCollider>().Box==20){
+				 if(h6.GetComponent<HorseCollider>().Box>=20){
 					 h6.GetComponent<HorseCollider>().Box=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
@@ -190,7 +190,7 @@ public class GameHandle : MonoBehaviour
 				 
 			 }else if(CurrentLevel==8){
 				 GameObject h7=GameObject.FindGameObjectWithTag("Horse");
-				 if(h7.GetComponent<HorseCollider>().Box==25){
+				 if(h7.GetComponent<HorseCollider>().Box>=25){
 					 h7.GetComponent<HorseCollider>().Box=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
@@ -200,7 +200,7 @@ public class GameHandle : MonoBehaviour
 				}
 			 }else if(CurrentLevel==9){
 				 GameObject h8=GameObject.FindGameObjectWithTag("Horse");
-				 if(h8.GetComponent<HorseCollider>().Container==10){
+				 if(h8.GetComponent<HorseCollider>().Container>=10){
 					 h8.GetComponent<HorseCollider>().Container=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
@@ -212,7 +212,7 @@ public class GameHandle : MonoBehaviour
 				 
 			 }else if(CurrentLevel==10){
 				 GameObject h9=GameObject.FindGameObjectWithTag("Horse");
-				 if(h9.GetComponent<HorseCollider>().pigWoodWall==30){
+				 if(h9.GetComponent<HorseCollider>().pigWoodWall>=30){
 					 h9.GetComponent<HorseCollider>().pigWoodWall=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
@@ -224,7 +224,7 @@ public class GameHandle : MonoBehaviour
 				 
 			 }else if(CurrentLevel==11){
 				 GameObject h10=GameObject.FindGameObjectWithTag("Horse");
-				 if(h10.GetComponent<HorseCollider>().Container==10){
+				 if(h10.GetComponent<HorseCollider>().Container>=10){
 					 h10.GetComponent<HorseCollider>().Container=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
@@ -236,7 +236,7 @@ public class GameHandle : MonoBehaviour
 				 
 			 }else if(CurrentLevel==12){
 				 GameObject h11=GameObject.FindGameObjectWithTag("Horse");
-				 if(h11.GetComponent<HorseCollider>().Wood==50){
+				 if(h11.GetComponent<HorseCollider>().Wood>=50){
 					 h11.GetComponent<HorseCollider>().Wood=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
@@ -248,7 +248,7 @@ public class GameHandle : MonoBehaviour
 				 
 			 }else if(CurrentLevel==13){
 				 GameObject h12=GameObject.FindGameObjectWithTag("Horse");
-				 if(h12.GetComponent<HorseCollider>().Wood==30){
+				 if(h12.GetComponent<HorseCollider>().Wood>=30){
 					 h12.GetComponent<HorseCollider>().Wood=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
@@ -261,7 +261,7 @@ public class GameHandle : MonoBehaviour
 				 
 			 }else if(CurrentLevel==14){
 				 GameObject h13=GameObject.FindGameObjectWithTag("Horse");
-				 if(h13.GetComponent<HorseCollider>().Barrel==20){
+				 if(h13.GetComponent<HorseCollider>().Barrel>=20){
 					 h13.GetComponent<HorseCollider>().Barrel=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
@@ -273,7 +273,7 @@ public class GameHandle : MonoBehaviour
 				 
 			 }else if(CurrentLevel==15){
 				 GameObject h14=GameObject.FindGameObjectWithTag("Horse");
-				 if(h14.GetComponent<HorseCollider>().Barrel==25){
+				 if(h14.GetComponent<HorseCollider>().Barrel>=25){
 					 h14.GetComponent<HorseCollider>().Barrel=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
@@ -285,7 +285,7 @@ public class GameHandle : MonoBehaviour
 				 
 			 }else if(CurrentLevel==16){
 				 GameObject h15=GameObject.FindGameObjectWithTag("Horse");
-				 if(h15.GetComponent<HorseCollider>().Umbrella==3){
+				 if(h15.GetComponent<HorseCollider>().Umbrella>=3){
 					 h15.GetComponent<HorseCollider>().Umbrella=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
@@ -297,7 +297,7 @@ public class GameHandle : MonoBehaviour
 				 
 			 }else if(CurrentLevel==17){
 				 GameObject h16=GameObject.FindGameObjectWithTag("Horse");
-				 if(h16.GetComponent<HorseCollider>().Hydrant==30){
+				 if(h16.GetComponent<HorseCollider>().Hydrant>=30){
 					 h16.GetComponent<HorseCollider>().Hydrant=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
@@ -308,7 +308,7 @@ public class GameHandle : MonoBehaviour
 				 
 			 }else if(CurrentLevel==18){
 				 GameObject h17=GameObject.FindGameObjectWithTag("Horse");
-				 if(h17.GetComponent<HorseCollider>().SignBoard==15){
+				 if(h17.GetComponent<HorseCollider>().SignBoard>=15){
 					 h17.GetComponent<HorseCollider>().SignBoard=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
@@ -320,7 +320,7 @@ public class GameHandle : MonoBehaviour
 				 
 				}else if(CurrentLevel==19){
 					GameObject h18=GameObject.FindGameObjectWithTag("Horse");
-					if(h18.GetComponent<HorseCollider>().GasTank==8){
+					if(h18.GetComponent<HorseCollider>().GasTank>=8){
 						h18.GetComponent<HorseCollider>().GasTank=0;
 						StartCoroutine("Level_Complete_Canvas");
 						
@@ -333,7 +333,7 @@ public class GameHandle : MonoBehaviour
 					
 				}else if(CurrentLevel==20){
 					GameObject h19=GameObject.FindGameObjectWithTag("Horse");
-					if(h19.GetComponent<HorseCollider>().Wall==50){
+					if(h19.GetComponent<HorseCollider>().Wall>=50){
 						h19.GetComponent<HorseCollider>().Wall=0;
 						StartCoroutine("Level_Complete_Canvas");
 						

@@ -145,19 +145,19 @@ public class LevelTests : EngineTest {
 	}
 
 	[Fact]
-	public void Level3IsCompleteAtThirtyWallsAndUnlocksLevel4() {
+	public void Level3IsCompleteFromThirtyWallsAndUnlocksLevel4() {
 		LevelScene scene = new LevelScene(3);
 		PlayerPrefs.SetInt("Coin", 40);
 		Engine.RunFrame();
 		HitMany(scene, "brickswall", 29);
 		Run(3f);
 		Assert.False(scene.game.LevelCompleteCanvas.enabled);
-		HitMany(scene, "brickswall", 1);
+		HitMany(scene, "brickswall", 2);
 		Engine.RunFrame();
 		Assert.Equal(4, PlayerPrefs.GetInt("unlockLevel"));
 		Assert.Equal(3, PlayerPrefs.GetInt("starLevel3"));
 		AssertShowsAfterTwoSeconds(scene, scene.game.LevelCompleteCanvas);
-		Assert.Equal("220", scene.game.LevelCmpltCoinText.text);
+		Assert.Equal("226", scene.game.LevelCmpltCoinText.text);
 	}
 
 	[Fact]
