@@ -123,11 +123,10 @@ public class GameHandle : MonoBehaviour
 				 }
 				 
 			 } else if(CurrentLevel==3){
-				 GameObject h1=GameObject.FindGameObjectWithTag("Horse");
 				 // Each level compares one HorseCollider counter to its target, which several hits
 				 // in one frame may pass; the counter is reset to 0 so it cannot match twice.
-				 if(h1.GetComponent<HorseCollider>().Wall>=30){
-					 h1.GetComponent<HorseCollider>().Wall=0;
+				 if(Horse.GetComponent<HorseCollider>().Wall>=30){
+					 Horse.GetComponent<HorseCollider>().Wall=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
 					 
@@ -137,9 +136,8 @@ public class GameHandle : MonoBehaviour
 				 }
 				 
 			 } else if(CurrentLevel==4){
-				 GameObject h2=GameObject.FindGameObjectWithTag("Horse");
-				 if(h2.GetComponent<HorseCollider>().Wall>=50){
-					 h2.GetComponent<HorseCollider>().Wall=0;
+				 if(Horse.GetComponent<HorseCollider>().Wall>=50){
+					 Horse.GetComponent<HorseCollider>().Wall=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
 					 
@@ -163,9 +161,8 @@ public class GameHandle : MonoBehaviour
 					}
 				  
 			 } else if(CurrentLevel==6){
-				 GameObject h5=GameObject.FindGameObjectWithTag("Horse");
-				 if(h5.GetComponent<HorseCollider>().Patra>=30){
-					 h5.GetComponent<HorseCollider>().Patra=0;
+				 if(Horse.GetComponent<HorseCollider>().Patra>=30){
+					 Horse.GetComponent<HorseCollider>().Patra=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
 					 
@@ -175,9 +172,8 @@ public class GameHandle : MonoBehaviour
 				 }
 				 
 			 }else if(CurrentLevel==7){
-				 GameObject h6=GameObject.FindGameObjectWithTag("Horse");
-				 if(h6.GetComponent<HorseCollider>().Box>=20){
-					 h6.GetComponent<HorseCollider>().Box=0;
+				 if(Horse.GetComponent<HorseCollider>().Box>=20){
+					 Horse.GetComponent<HorseCollider>().Box=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
 					 
@@ -189,9 +185,8 @@ public class GameHandle : MonoBehaviour
 				 
 				 
 			 }else if(CurrentLevel==8){
-				 GameObject h7=GameObject.FindGameObjectWithTag("Horse");
-				 if(h7.GetComponent<HorseCollider>().Box>=25){
-					 h7.GetComponent<HorseCollider>().Box=0;
+				 if(Horse.GetComponent<HorseCollider>().Box>=25){
+					 Horse.GetComponent<HorseCollider>().Box=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
 					 
@@ -199,9 +194,8 @@ public class GameHandle : MonoBehaviour
 					StartCoroutine("Level_Failed_Canvas");
 				}
 			 }else if(CurrentLevel==9){
-				 GameObject h8=GameObject.FindGameObjectWithTag("Horse");
-				 if(h8.GetComponent<HorseCollider>().Container>=10){
-					 h8.GetComponent<HorseCollider>().Container=0;
+				 if(Horse.GetComponent<HorseCollider>().Container>=10){
+					 Horse.GetComponent<HorseCollider>().Container=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
 					 
@@ -211,9 +205,8 @@ public class GameHandle : MonoBehaviour
 				 }
 				 
 			 }else if(CurrentLevel==10){
-				 GameObject h9=GameObject.FindGameObjectWithTag("Horse");
-				 if(h9.GetComponent<HorseCollider>().pigWoodWall>=30){
-					 h9.GetComponent<HorseCollider>().pigWoodWall=0;
+				 if(Horse.GetComponent<HorseCollider>().pigWoodWall>=30){
+					 Horse.GetComponent<HorseCollider>().pigWoodWall=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
 					 
@@ -223,9 +216,8 @@ public class GameHandle : MonoBehaviour
 				 }
 				 
 			 }else if(CurrentLevel==11){
-				 GameObject h10=GameObject.FindGameObjectWithTag("Horse");
-				 if(h10.GetComponent<HorseCollider>().Container>=10){
-					 h10.GetComponent<HorseCollider>().Container=0;
+				 if(Horse.GetComponent<HorseCollider>().Container>=10){
+					 Horse.GetComponent<HorseCollider>().Container=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
 					 
@@ -235,9 +227,8 @@ public class GameHandle : MonoBehaviour
 				 }
 				 
 			 }else if(CurrentLevel==12){
-				 GameObject h11=GameObject.FindGameObjectWithTag("Horse");
-				 if(h11.GetComponent<HorseCollider>().Wood>=50){
-					 h11.GetComponent<HorseCollider>().Wood=0;
+				 if(Horse.GetComponent<HorseCollider>().Wood>=50){
+					 Horse.GetComponent<HorseCollider>().Wood=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
 					 
@@ -247,9 +238,8 @@ public class GameHandle : MonoBehaviour
 				 }
 				 
 			 }else if(CurrentLevel==13){
-				 GameObject h12=GameObject.FindGameObjectWithTag("Horse");
-				 if(h12.GetComponent<HorseCollider>().Wood>=30){
-					 h12.GetComponent<HorseCollider>().Wood=0;
+				 if(Horse.GetComponent<HorseCollider>().Wood>=30){
+					 Horse.GetComponent<HorseCollider>().Wood=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
 					 
@@ -260,9 +250,8 @@ public class GameHandle : MonoBehaviour
 				 
 				 
 			 }else if(CurrentLevel==14){
-				 GameObject h13=GameObject.FindGameObjectWithTag("Horse");
-				 if(h13.GetComponent<HorseCollider>().Barrel>=20){
-					 h13.GetComponent<HorseCollider>().Barrel=0;
+				 if(Horse.GetComponent<HorseCollider>().Barrel>=20){
+					 Horse.GetComponent<HorseCollider>().Barrel=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
 					 
@@ -272,9 +261,8 @@ public class GameHandle : MonoBehaviour
 				 }
 				 
 			 }else if(CurrentLevel==15){
-				 GameObject h14=GameObject.FindGameObjectWithTag("Horse");
-				 if(h14.GetComponent<HorseCollider>().Barrel>=25){
-					 h14.GetComponent<HorseCollider>().Barrel=0;
+				 if(Horse.GetComponent<HorseCollider>().Barrel>=25){
+					 Horse.GetComponent<HorseCollider>().Barrel=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
 					 
@@ -284,9 +272,8 @@ public class GameHandle : MonoBehaviour
 				 }
 				 
 			 }else if(CurrentLevel==16){
-				 GameObject h15=GameObject.FindGameObjectWithTag("Horse");
-				 if(h15.GetComponent<HorseCollider>().Umbrella>=3){
-					 h15.GetComponent<HorseCollider>().Umbrella=0;
+				 if(Horse.GetComponent<HorseCollider>().Umbrella>=3){
+					 Horse.GetComponent<HorseCollider>().Umbrella=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
 					 
@@ -296,9 +283,8 @@ public class GameHandle : MonoBehaviour
 				 }
 				 
 			 }else if(CurrentLevel==17){
-				 GameObject h16=GameObject.FindGameObjectWithTag("Horse");
-				 if(h16.GetComponent<HorseCollider>().Hydrant>=30){
-					 h16.GetComponent<HorseCollider>().Hydrant=0;
+				 if(Horse.GetComponent<HorseCollider>().Hydrant>=30){
+					 Horse.GetComponent<HorseCollider>().Hydrant=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
 				 }else if (timerScript.IsLevelFailed){
@@ -307,9 +293,8 @@ public class GameHandle : MonoBehaviour
 				 }
 				 
 			 }else if(CurrentLevel==18){
-				 GameObject h17=GameObject.FindGameObjectWithTag("Horse");
-				 if(h17.GetComponent<HorseCollider>().SignBoard>=15){
-					 h17.GetComponent<HorseCollider>().SignBoard=0;
+				 if(Horse.GetComponent<HorseCollider>().SignBoard>=15){
+					 Horse.GetComponent<HorseCollider>().SignBoard=0;
 					 StartCoroutine("Level_Complete_Canvas");
 					 
 					 
@@ -319,9 +304,8 @@ public class GameHandle : MonoBehaviour
 				 }
 				 
 				}else if(CurrentLevel==19){
-					GameObject h18=GameObject.FindGameObjectWithTag("Horse");
-					if(h18.GetComponent<HorseCollider>().GasTank>=8){
-						h18.GetComponent<HorseCollider>().GasTank=0;
+					if(Horse.GetComponent<HorseCollider>().GasTank>=8){
+						Horse.GetComponent<HorseCollider>().GasTank=0;
 						StartCoroutine("Level_Complete_Canvas");
 						
 						
@@ -332,9 +316,8 @@ public class GameHandle : MonoBehaviour
 					}
 					
 				}else if(CurrentLevel==20){
-					GameObject h19=GameObject.FindGameObjectWithTag("Horse");
-					if(h19.GetComponent<HorseCollider>().Wall>=50){
-						h19.GetComponent<HorseCollider>().Wall=0;
+					if(Horse.GetComponent<HorseCollider>().Wall>=50){
+						Horse.GetComponent<HorseCollider>().Wall=0;
 						StartCoroutine("Level_Complete_Canvas");
 						
 						
