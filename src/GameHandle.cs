@@ -373,10 +373,10 @@ public class GameHandle : MonoBehaviour
 	public void LevelUp() {
 		ButtonClickSound();
 		check=false;
-		int temp = PlayerPrefs.GetInt("Level");
+		int level = PlayerPrefs.GetInt("Level");
 		// Level 20 is the last level, so no further level is unlocked from it; for example
 		// finishing level 7 stores 8 in unlockLevel, unless a higher level is unlocked already.
-		if (temp < 20 && temp + 1 > PlayerPrefs.GetInt("unlockLevel")) {
+		if (level < 20 && level + 1 > PlayerPrefs.GetInt("unlockLevel")) {
 			PlayerPrefs.SetInt("unlockLevel", PlayerPrefs.GetInt("Level") + 1);
 		}
 	}
@@ -422,10 +422,10 @@ public class GameHandle : MonoBehaviour
 	public void RestartBT(){
 		// Restores normal time first, because the result canvases froze the game with timeScale 0.
 		Time.timeScale = 1;
-		GameObject Ads1 = GameObject.Find("Ads");
-		if(Ads1){
-			GoogleMobileAdsDemoScript adsScript1 = Ads1.GetComponent<GoogleMobileAdsDemoScript>();
-			adsScript1.showIV();
+		GameObject Ads = GameObject.Find("Ads");
+		if(Ads){
+			GoogleMobileAdsDemoScript adsScript = Ads.GetComponent<GoogleMobileAdsDemoScript>();
+			adsScript.showIV();
 		}
 		ButtonClickSound();
 		// Each level belongs to one of three scenes and is reloaded there; levels not listed here
@@ -484,14 +484,14 @@ public class GameHandle : MonoBehaviour
 				HA.stopanimation = false;
 			}
 			Horse.GetComponent<Animation>().CrossFade("horseTwoLag");
-			StartCoroutine("StartIdleAnim1");
+			StartCoroutine("StartIdleAnimAfterKick");
 		}
 		
 	}
 	/// <summary>
 	/// Kick has no forward movement; this only hands control back to HorseAnim after 2 seconds.
 	/// </summary>
-	IEnumerator StartIdleAnim1(){
+	IEnumerator StartIdleAnimAfterKick(){
 		
 		yield return new WaitForSeconds(2.0f);
 		GameObject horse=GameObject.FindGameObjectWithTag("Horse");

@@ -39,8 +39,8 @@ public class SelectHorse : MonoBehaviour {
         yield return new WaitForSeconds(0.0f);
         while (true)
         {
-            int tempRang = Random.Range(3, 7);
-            yield return new WaitForSeconds(tempRang);
+            int waitSeconds = Random.Range(3, 7);
+            yield return new WaitForSeconds(waitSeconds);
             // Only the first three entries are checked, so HorseList must hold at least three
             // horses.
             for (int i = 0; i < 3; i++)
@@ -53,11 +53,11 @@ public class SelectHorse : MonoBehaviour {
                     int randomcheck = Random.Range(0, 5);
                     if (randomcheck == 1)
                     {
-                        StartCoroutine("play1Idle_1Animation");
+                        StartCoroutine("playTwoLegAnimation");
                     }
                     else
                     {
-                        StartCoroutine("play1IdleAnimation");
+                        StartCoroutine("playIdleAnimation");
                     }
                 }
             }
@@ -187,7 +187,7 @@ public class SelectHorse : MonoBehaviour {
 		StartCoroutine ("GOBT");
 
 	}
-    IEnumerator play1IdleAnimation()
+    IEnumerator playIdleAnimation()
     {
         yield return new WaitForSeconds(1.1f);
 
@@ -196,12 +196,12 @@ public class SelectHorse : MonoBehaviour {
             if (go.gameObject.activeSelf)
             {
                 go.GetComponent<Animation>().CrossFade("horseIdle");
-                StartCoroutine("play1Idle_1Animation");
+                StartCoroutine("playTwoLegAnimation");
             }
 
         }
     }
-    IEnumerator play1Idle_1Animation()
+    IEnumerator playTwoLegAnimation()
     {
         yield return new WaitForSeconds(1.1f);
 

@@ -118,9 +118,9 @@ public class cTimer : MonoBehaviour {
 	/// </summary>
 	public void LevelTime(){
 
-		int TemptimeLevel = PlayerPrefs.GetInt ("Level");
+		int level = PlayerPrefs.GetInt ("Level");
 
-		switch(TemptimeLevel){
+		switch(level){
 			case 1:
 				timer = 180f;
 				break;
