@@ -377,7 +377,7 @@ public class GameHandle : MonoBehaviour
 		// Level 20 is the last level, so no further level is unlocked from it; for example
 		// finishing level 7 stores 8 in unlockLevel, unless a higher level is unlocked already.
 		if (level < 20 && level + 1 > PlayerPrefs.GetInt("unlockLevel")) {
-			PlayerPrefs.SetInt("unlockLevel", PlayerPrefs.GetInt("Level") + 1);
+			PlayerPrefs.SetInt("unlockLevel", level + 1);
 		}
 	}
 	public void SetStar() {
